@@ -19,8 +19,8 @@ namespace Builder.Photo.Engine
             DateTimeCollection Response = new DateTimeCollection();
 
 			// Adds the trailing separator so the search path is a folder path.
-			if (!directory.EndsWith("\\"))
-				directory += "\\";
+			if (!directory.EndsWith(Path.DirectorySeparatorChar.ToString()))
+				directory += Path.DirectorySeparatorChar;
 
             SearchOption _SearchOption = UseDeepDive == true ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly;
 
@@ -28,7 +28,7 @@ namespace Builder.Photo.Engine
 
             for (int Count = 0; Count < _FileNames.Length; Count++)
             {                
-                Processing.Status = "Processing: " + (Count + 1) + " of " + _FileNames.Length.ToString() + " [" + _FileNames[Count].Substring( _FileNames[Count].LastIndexOf('\\') + 1 ) + "]";
+                Processing.Status = "Processing: " + (Count + 1) + " of " + _FileNames.Length.ToString() + " [" + _FileNames[Count].Substring( _FileNames[Count].LastIndexOf(Path.DirectorySeparatorChar) + 1 ) + "]";
                 
                 // Opens each file as an image. A file that is not a readable image throws and ends
                 // the scan.
@@ -61,8 +61,8 @@ namespace Builder.Photo.Engine
         /// </summary>
         public static string GenerateImages(ImageParameters Parameters, DateTimeCollection Dates, Postback Processing)
         {
-			if (!Parameters.Directory.EndsWith("\\"))
-				Parameters.Directory += "\\";
+			if (!Parameters.Directory.EndsWith(Path.DirectorySeparatorChar.ToString()))
+				Parameters.Directory += Path.DirectorySeparatorChar;
 
             string[] _Filtered = System.IO.Directory.GetFiles(Parameters.Directory, Parameters.Filter);
 
@@ -75,13 +75,13 @@ namespace Builder.Photo.Engine
 			{
 				for (int j=0; j < Dates[i].Count; j++)
 				{
-                    // Counts skipped photos too, so the progress number can go past the total of
-                    // photos to process.
-                    Count++;
+                    // Counts only photos of used days, the total that the progress shows.
+                    if (Dates[i].UseDate == true)
+                        Count++;
 
                     DateTimePhoto Image = Dates[i][j];
 
-                    Processing.Status = "Organizing: " + Count.ToString() + "/" + TotalCount.ToString() + "[" + Image.FileName.Substring(Image.FileName.LastIndexOf('\\') + 1) + "]";
+                    Processing.Status = "Organizing: " + Count.ToString() + "/" + TotalCount.ToString() + "[" + Image.FileName.Substring(Image.FileName.LastIndexOf(Path.DirectorySeparatorChar) + 1) + "]";
 
                     _Report.Append("File :\t" + Image.FileName + System.Environment.NewLine);
 
@@ -95,8 +95,8 @@ namespace Builder.Photo.Engine
 
                         // The output path needs its trailing separator before the folder name is
                         // joined on.
-                        if (!Parameters.OutputDirectory.EndsWith("\\"))
-                            Parameters.OutputDirectory += "\\";
+                        if (!Parameters.OutputDirectory.EndsWith(Path.DirectorySeparatorChar.ToString()))
+                            Parameters.OutputDirectory += Path.DirectorySeparatorChar;
 
                         string FileTitle = Image.Title;
 
@@ -127,7 +127,7 @@ namespace Builder.Photo.Engine
                         }
                         else
                         {
-                            string[] _Split = Image.FileName.Split('\\');
+                            string[] _Split = Image.FileName.Split(Path.DirectorySeparatorChar);
 
                             // Keeps the original name, and a file with the same name in the folder
                             // is overwritten by the copy below.
@@ -156,7 +156,7 @@ namespace Builder.Photo.Engine
                     }
                     else
                     {
-                        Processing.Status = "Skipping: " + Count.ToString() + "/" + TotalCount.ToString() + "[" + Image.FileName.Substring(Image.FileName.LastIndexOf('\\') + 1) + "]";
+                        Processing.Status = "Skipping: " + Count.ToString() + "/" + TotalCount.ToString() + "[" + Image.FileName.Substring(Image.FileName.LastIndexOf(Path.DirectorySeparatorChar) + 1) + "]";
                     }
 				}				
 			}
@@ -275,9 +275,9 @@ namespace Builder.Photo.Engine
                 Response += " - " + Title;
             }
 
-            if (!Response.EndsWith("\\"))
+            if (!Response.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
-                Response += "\\";
+                Response += Path.DirectorySeparatorChar;
             }
 
             return Response;
