@@ -84,6 +84,7 @@ namespace Builder.Photo.GUI {
 		}//Sub GenerateDatesCaller
 		private void GenerateOutputCaller() {
 			ImageParameters Parameters = new ImageParameters();
+			Parameters.Directory = _Binder.LoadDirectory;
 			Parameters.OutputDirectory = _Binder.OutputDirectory;
 			Parameters.OutputDateFormat = new DatePatterns();
 			Parameters.OutputFileFormat = _Binder.Patterns;

@@ -322,6 +322,99 @@ namespace Builder.Photo.GUI {
 	}//Class HelpStep
 
 	/// <summary>
+	/// The help tour: the steps in order, the one highlighted now, and the description, Next and
+	/// Previous labels that the steps write into.
+	/// </summary>
+	internal class HelpCollection {
+		#region " Private Vars "
+
+		private Label _DisplayLabel;
+		private Label _NextStep;
+		private Label _PreviousStep;
+
+		private System.Collections.ArrayList _Steps;
+		private int _CurrentStep;
+
+		#endregion
+		#region " Constructors "
+
+		internal HelpCollection(Label DisplayLabel , Label NextStep , Label PreviousStep) {
+			_DisplayLabel = DisplayLabel;
+			_NextStep = NextStep;
+			_PreviousStep = PreviousStep;
+			_Steps = new System.Collections.ArrayList();
+			// -1 while no tour runs.
+			_CurrentStep = -1;
+			_NextStep.Click += new EventHandler(this.NextStep_Click);
+			_PreviousStep.Click += new EventHandler(this.PreviousStep_Click);
+		}//New
+
+		#endregion
+		#region " Properties "
+
+		internal Label DisplayLabel {
+			get { return _DisplayLabel; }
+		}//GET DisplayLabel
+		internal Label NextStep {
+			get { return _NextStep; }
+		}//GET NextStep
+		internal Label PreviousStep {
+			get { return _PreviousStep; }
+		}//GET PreviousStep
+		internal bool Running {
+			get { return _CurrentStep >= 0; }
+		}//GET Running
+
+		#endregion
+		#region " Public Methods "
+
+		internal void Add(HelpStep Step , string Description) {
+			Step.Description = Description;
+			_Steps.Add(Step);
+		}//Sub Add
+		internal bool HasNext(HelpStep Step) {
+			return _Steps.IndexOf(Step) < _Steps.Count - 1;
+		}//Function HasNext
+		internal bool HasPrevious(HelpStep Step) {
+			return _Steps.IndexOf(Step) > 0;
+		}//Function HasPrevious
+		internal void StartTour() {
+			if(_Steps.Count == 0)
+				return;
+			_CurrentStep = 0;
+			((HelpStep)_Steps[_CurrentStep]).HighlightItems();
+		}//Sub StartTour
+		internal void EndTour() {
+			if(this.Running)
+				((HelpStep)_Steps[_CurrentStep]).UnhighlightItems();
+			_CurrentStep = -1;
+		}//Sub EndTour
+
+		#endregion
+		#region " Control Events "
+
+		private void NextStep_Click(object sender , EventArgs e) {
+			if(this.Running && _CurrentStep < _Steps.Count - 1)
+				this.MoveTo(_CurrentStep + 1);
+		}//Sub NextStep_Click
+		private void PreviousStep_Click(object sender , EventArgs e) {
+			if(_CurrentStep > 0)
+				this.MoveTo(_CurrentStep - 1);
+		}//Sub PreviousStep_Click
+
+		#endregion
+		#region " Private Methods "
+
+		private void MoveTo(int Index) {
+			((HelpStep)_Steps[_CurrentStep]).UnhighlightItems();
+			_CurrentStep = Index;
+			((HelpStep)_Steps[_CurrentStep]).HighlightItems();
+		}//Sub MoveTo
+
+		#endregion
+	}//Class HelpCollection
+
+	/// <summary>
 	/// Holds the scan and output settings plus the results, and persists the settings to
 	/// Configuration.xml next to the executable.
 	/// </summary>
@@ -455,9 +548,9 @@ namespace Builder.Photo.GUI {
 		}//Sub SetValue
 		private string GetDirectory() {
 			string ModifiedFileName = Application.ExecutablePath;
-			// Trims the file name after the last backslash and keeps the trailing slash, e.g.
+			// Trims the file name after the last separator and keeps the trailing one, e.g.
 			// C:\App\tool.exe becomes C:\App\.
-			return ModifiedFileName.Substring(0 , ModifiedFileName.LastIndexOf('\\')) + "\\";
+			return ModifiedFileName.Substring(0 , ModifiedFileName.LastIndexOf(Path.DirectorySeparatorChar)) + Path.DirectorySeparatorChar;
 		}//Function GetDirectory
 
 		#endregion
