@@ -1,0 +1,24 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Builder.Photo.GUI {
+
+	/// <summary>
+	/// One photo of a slide show, fitted into the picture panel with its proportions kept.
+	/// </summary>
+	internal class SlideshowItem : PictureBox {
+		#region " Constructors / Destructors "
+
+		internal SlideshowItem(string FileName) {
+			this.Dock = DockStyle.Fill;
+			this.SizeMode = PictureBoxSizeMode.Zoom;
+			// Draws a copy, so the file itself is not held open while the photo is shown.
+			using(Image Photo = Image.FromFile(FileName)) {
+				this.Image = new Bitmap(Photo);
+			}
+		}//New
+
+		#endregion
+	}//Class SlideshowItem
+}
