@@ -90,6 +90,7 @@ namespace Builder.Photo.Tests
                 foreach (string name in new[] { "a.jpg", "b.jpg", "c.jpg" })
                     day.AddItem(new DateTimePhoto(photos.In(name), string.Empty, day.Date));
                 GenerateDates dates = new GenerateDates(toolkit, new Binder());
+                toolkit.SetWorkarea(dates);
                 SlideShow show = new SlideShow(toolkit, dates, null, day, 0);
                 toolkit.SetWorkarea(show);
                 toolkit.Show();
@@ -108,6 +109,7 @@ namespace Builder.Photo.Tests
 
                 Click(show, "btnClose");
                 Assert.Same(dates, Find<Panel>(toolkit, "panelWorkarea").Controls.Cast<Control>().Single());
+                Assert.False(dates.IsDisposed);
             }
         }
 
