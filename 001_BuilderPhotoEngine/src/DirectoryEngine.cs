@@ -9,8 +9,8 @@ namespace Builder.Photo.Engine
 	public static class DirectoryEngine
 	{
 		/// <summary>
-		/// Reads every matching file and groups it by capture day, in the order the file search
-		/// returns files. Status is reset to empty at the end.
+		/// Reads every matching file that opens as an image and groups it by capture day, in the
+		/// order the file search returns files. Status is reset to empty at the end.
 		/// </summary>
 		public static DateTimeCollection GenerateDates(string directory, string filter, bool UseDeepDive, Postback Processing)
 		{
@@ -30,9 +30,17 @@ namespace Builder.Photo.Engine
             {                
                 Processing.Status = "Processing: " + (Count + 1) + " of " + _FileNames.Length.ToString() + " [" + _FileNames[Count].Substring( _FileNames[Count].LastIndexOf(Path.DirectorySeparatorChar) + 1 ) + "]";
                 
-                // Opens each file as an image. A file that is not a readable image throws and ends
-                // the scan.
-                DateTime DateFolder = GetDate(_FileNames[Count]);
+                // Opens each file as an image. A file that is not a readable image is left out, and
+                // the scan goes on.
+                DateTime DateFolder;
+                try
+                {
+                    DateFolder = GetDate(_FileNames[Count]);
+                }
+                catch (OutOfMemoryException)
+                {
+                    continue;
+                }
 
                 if (Response.HasItem(DateFolder) == false)
                 {
@@ -129,9 +137,17 @@ namespace Builder.Photo.Engine
                         {
                             string[] _Split = Image.FileName.Split(Path.DirectorySeparatorChar);
 
-                            // Keeps the original name, and a file with the same name in the folder
-                            // is overwritten by the copy below.
+                            // Keeps the original name. When that name is taken, for example by a
+                            // photo of the same name from another subfolder, a number is added
+                            // before the extension, so nothing is overwritten.
                             _SaveName = NewFolder + _Split[_Split.Length - 1];                            
+
+                            int OutputCount = 1;
+                            while (System.IO.File.Exists(_SaveName))
+                            {
+                                OutputCount++;
+                                _SaveName = NewFolder + Path.GetFileNameWithoutExtension(Image.FileName) + " (" + OutputCount.ToString() + ")" + Path.GetExtension(Image.FileName);
+                            }
                         }
 
                         System.IO.File.Copy(Image.FileName, _SaveName, true);
@@ -172,7 +188,9 @@ namespace Builder.Photo.Engine
 
         private static DateTime ConvertDTOrigToDateTime(string DTOrig, string FileName)
         {
-            if( DTOrig.Trim() == string.Empty )
+            // A camera whose clock was never set writes the date as zeros or blanks, so that
+            // value falls back to the file times as well.
+            if( DTOrig.Trim(' ', ':', '0') == string.Empty )
             {
                 return GetCorrectDate(FileName);
             }

@@ -17,12 +17,16 @@ namespace Builder.Photo.Tests
         {
             using (PhotoFolder photos = new PhotoFolder("sub"))
             {
+                // A file that is no image is left out; a date of zeros falls back to the file time.
+                File.WriteAllText(photos.In("notes.jpg"), "not a photo");
+                File.Copy(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Photos", "zero.jpg"), photos.In("zero.jpg"));
+                File.SetLastWriteTime(photos.In("zero.jpg"), February3);
                 Postback status = new Postback();
                 DateTimeCollection top = DirectoryEngine.GenerateDates(photos.Path, "*.jpg", false, status);
 
                 Assert.Equal(2, top.Count);
                 Assert.Equal(2, top[March5].Count);
-                Assert.Equal(1, top[February3].Count);
+                Assert.Equal(2, top[February3].Count);
                 Assert.Null(top[July1]);
                 Assert.Equal(string.Empty, status.Status);
 
@@ -67,10 +71,11 @@ namespace Builder.Photo.Tests
         [Fact]
         public void OrganizeKeepsNamesWhenAskedAndDeletesOriginals()
         {
-            using (PhotoFolder photos = new PhotoFolder())
+            using (PhotoFolder photos = new PhotoFolder("sub"))
             {
                 string output = photos.In("out");
-                DateTimeCollection dates = DirectoryEngine.GenerateDates(photos.Path, "*.jpg", false, new Postback());
+                File.Copy(photos.In("a.jpg"), photos.In(Path.Combine("sub", "a.jpg")));
+                DateTimeCollection dates = DirectoryEngine.GenerateDates(photos.Path, "*.jpg", true, new Postback());
                 ImageParameters parameters = new ImageParameters();
                 parameters.Directory = photos.Path;
                 parameters.OutputDirectory = output;
@@ -80,6 +85,7 @@ namespace Builder.Photo.Tests
                 DirectoryEngine.GenerateImages(parameters, dates, new Postback());
 
                 Assert.True(File.Exists(Path.Combine(output, "2010.03.05", "a.jpg")));
+                Assert.True(File.Exists(Path.Combine(output, "2010.03.05", "a (2).jpg")));
                 Assert.True(File.Exists(Path.Combine(output, "2010.03.05", "b.jpg")));
                 Assert.True(File.Exists(Path.Combine(output, "2001.02.03", "plain.jpg")));
                 Assert.Empty(Directory.GetFiles(photos.Path));
