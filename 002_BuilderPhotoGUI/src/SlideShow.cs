@@ -216,7 +216,7 @@ namespace Builder.Photo.GUI {
 
 		/// <summary>
 		/// Adds the new picture before removing the old one so the panel is never empty between the
-		/// two steps.
+		/// two steps; the old one is then disposed with its photo.
 		/// </summary>
 		private void GenerateImage(int NextItem) {
 			SlideshowItem oldItem;
@@ -230,8 +230,10 @@ namespace Builder.Photo.GUI {
 			SlideshowItem newItem = new SlideshowItem(_Item[_CurrentItem].FileName);
 			panelPicture.Controls.Add(newItem);
 			newItem.Show();
-			if(oldItem != null)
+			if(oldItem != null) {
 				panelPicture.Controls.Remove(oldItem);
+				oldItem.Dispose();
+			}//If oldItem
 		}//Sub GenerateImage
 
 		#endregion

@@ -19,6 +19,15 @@ namespace Builder.Photo.GUI {
 			}
 		}//New
 
+		/// <summary>
+		/// Releases the copy of the photo together with the control.
+		/// </summary>
+		protected override void Dispose(bool disposing) {
+			if(disposing && this.Image != null)
+				this.Image.Dispose();
+			base.Dispose(disposing);
+		}//Sub Dispose
+
 		#endregion
 	}//Class SlideshowItem
 }

@@ -98,8 +98,12 @@ namespace Builder.Photo.Tests
                 Func<int> shownWidth = () => ((SlideshowItem)picture.Controls.Cast<Control>().Single()).Image.Width;
 
                 Assert.Equal(16, shownWidth());
+                SlideshowItem first = (SlideshowItem)picture.Controls[0];
+                Image firstPhoto = first.Image;
                 Click(show, "btnNext");
                 Assert.Equal(12, shownWidth());
+                Assert.True(first.IsDisposed);
+                Assert.Throws<ArgumentException>(() => firstPhoto.Width);
                 Click(show, "btnLast");
                 Assert.Equal(8, shownWidth());
                 Click(show, "btnNext");
