@@ -65,8 +65,8 @@ namespace Builder.Photo.Engine
 
                 for( int i=0; i < _Items.Count; i++)
                 {
-                    DateTimeItem Items = (DateTimeItem)_Items[i];
-                    Count += Items.UseDate == true ? Items.Count : 0;
+                    DateTimeItem Item = (DateTimeItem)_Items[i];
+                    Count += Item.UseDate == true ? Item.Count : 0;
                 }
 
                 return Count;

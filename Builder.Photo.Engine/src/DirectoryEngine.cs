@@ -123,14 +123,14 @@ namespace Builder.Photo.Engine
                             string FileExtension = FileParts[FileParts.Length - 1];
 
                             int OutputCount = 1;
-                            _SaveName = GenerateFileDateEnhanced(Parameters, NewFolder, FileTitle, FileDate, OutputCount, FileExtension);
+                            _SaveName = GenerateFileName(Parameters, NewFolder, FileTitle, FileDate, OutputCount, FileExtension);
 
                             // Raises the number until the name is free, so earlier copies are
                             // never overwritten. A second run still adds new numbered copies.
                             while (System.IO.File.Exists(_SaveName))
                             {
                                 OutputCount++;
-                                _SaveName = GenerateFileDateEnhanced(Parameters, NewFolder, FileTitle, FileDate, OutputCount, FileExtension);
+                                _SaveName = GenerateFileName(Parameters, NewFolder, FileTitle, FileDate, OutputCount, FileExtension);
                             }
                         }
                         else
@@ -231,18 +231,14 @@ namespace Builder.Photo.Engine
 		/// </summary>
 		private static string FormatTagAscii(PropertyItem propItem)
 		{
-			string response;
-
 			System.Text.ASCIIEncoding encoding = new System.Text.ASCIIEncoding();
-			response = encoding.GetString(propItem.Value, 0, propItem.Len-1);
-
-			return response;
+			return encoding.GetString(propItem.Value, 0, propItem.Len-1);
 		}
 
         /// <summary>
         /// Used when there is no title, so the name has no title part.
         /// </summary>
-        private static string GenerateFileDateEnhanced(ImageParameters Parameters, string OutputDirectory, string FileDate, int Index, string Extension)
+        private static string GenerateFileName(ImageParameters Parameters, string OutputDirectory, string FileDate, int Index, string Extension)
         {
             string FileFormat = Parameters.OutputFileFormat.GetPatternReduced(Parameters.OutputFileFormat.SelectedPattern);
 
@@ -256,11 +252,11 @@ namespace Builder.Photo.Engine
         /// <summary>
         /// An empty title switches to the reduced template so the name has no empty " -  - " part.
         /// </summary>
-        private static string GenerateFileDateEnhanced(ImageParameters Parameters, string OutputDirectory, string Title, string FileDate, int Index, string Extension)
+        private static string GenerateFileName(ImageParameters Parameters, string OutputDirectory, string Title, string FileDate, int Index, string Extension)
         {
             if (Title == string.Empty)
             {
-                return GenerateFileDateEnhanced(Parameters, OutputDirectory, FileDate, Index, Extension);        // By Pass Title for empty title.
+                return GenerateFileName(Parameters, OutputDirectory, FileDate, Index, Extension);        // By Pass Title for empty title.
             }
             string FileFormat = Parameters.OutputFileFormat.GetPattern(Parameters.OutputFileFormat.SelectedPattern);
 

@@ -40,7 +40,7 @@ namespace Builder.Photo.GUI {
 				_Status.Refresh();
 				// Pumps pending window messages about every 6 seconds (60 passes of 100 ms) so the
 				// window is not left frozen during a long scan.
-				if((Counter = Counter + 1) == 60) {
+				if(++Counter == 60) {
 					Application.DoEvents();
 					Counter = 0;
 				}//If Counter

@@ -432,7 +432,7 @@ namespace Builder.Photo.GUI {
 		/// Default of 3 applies only until LoadConfiguration runs, which the constructor calls
 		/// last.
 		/// </summary>
-		public int _NumberOfCharacters;
+		private int _NumberOfCharacters;
 		private string _OutputDirectory;
 
 		private OutputPatterns _Patterns;

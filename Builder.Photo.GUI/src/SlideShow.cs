@@ -183,8 +183,7 @@ namespace Builder.Photo.GUI {
 
 		}//Sub btnStartStop_Click
 		private void btnFirst_Click(object sender , EventArgs e) {
-			int NextItem = 0;
-			GenerateImage(NextItem);
+			GenerateImage(0);
 		}//Sub btnFirst_Click
 		private void btnPrevious_Click(object sender , EventArgs e) {
 			int NextItem = _CurrentItem - 1;
@@ -200,8 +199,7 @@ namespace Builder.Photo.GUI {
 			GenerateImage(NextItem);
 		}//Sub btnNext_Click
 		private void btnLast_Click(object sender , EventArgs e) {
-			int NextItem = _Item.Count - 1;
-			GenerateImage(NextItem);
+			GenerateImage(_Item.Count - 1);
 		}//Sub btnLast_Click
 		private void btnClose_Click(object sender , EventArgs e) {
 			watchSlideShow.Enabled = false;
